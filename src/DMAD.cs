@@ -323,9 +323,9 @@ public class DMAD : MonoBehaviour {
 	public string ShowMoreFun(){
 		string moreFunURL = string.Empty;
 		// Account values other than these two return an empty string.
-		if (gameAccount == global::GameAccount.HONEYBEE)
+		if (gameAccount == global::GameAccount.HAPPYBG)
 			moreFunURL = "market://search?q=Sample+Publisher+One&c=apps";
-		else if (gameAccount == global::GameAccount.RENNENOR)
+		else if (gameAccount == global::GameAccount.AUTOBOT)
 			moreFunURL = "market://search?q=Sample+Publisher+Two&c=apps";
 		LogEvent("MoreFunBtnPressed");
 		return moreFunURL;

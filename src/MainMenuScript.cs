@@ -89,6 +89,10 @@ public class MainMenuScript : MonoBehaviour {
         // Opens whatever URL ShowRateUs returns.
         Application.OpenURL(DMAD.Instance.ShowRateUs());
     }
+    public void moreFun()
+    {
+        Application.OpenURL(DMAD.Instance.ShowMoreFun());
+    }
     public void Exit()
     {
         Application.Quit();
