@@ -239,7 +239,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Banner_is_Facebook_first_and_can_be_hidden_and_shown()
+    public void Banner_is_Facebook_first_AdMob_after_ten_seconds_and_can_be_hidden_and_shown()
     {
         Boot();
         Assert.Equal(1, Count("[AudienceNetwork] banner shown"));
@@ -251,6 +251,14 @@ public class JobTests : Play
         Assert.False(DMAD.Instance.isBannerLoaded);
         DMAD.Instance.ShowBanner();
         Assert.Equal(2, Count("[AudienceNetwork] banner shown"));
+        RemoteSettings.Set("facebook", "false");
+        DMAD.Instance.HideBanner();
+        DMAD.Instance.ShowBanner();
+        Host.Wait(9.9f);
+        Assert.DoesNotContain("[AdMob] banner loaded", Output);
+        Host.Wait(0.2f);
+        Assert.Contains("[AdMob] banner loaded", Output);
+        Assert.True(DMAD.Instance.isBannerLoaded);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for iTween (the tweening add-on): ScaleTo and ScaleBy, linear over "time", one-shot or looping, with oncomplete.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -14,7 +15,6 @@ public class iTween : MonoBehaviour
     bool backwards;
     string oncomplete;
     GameObject oncompleteTarget;
-    iTween next;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -43,16 +43,12 @@ public class iTween : MonoBehaviour
         {
             a[e.Key.ToString().ToLowerInvariant()] = e.Value;
         }
-        iTween tween = target.AddComponent<iTween>();
-        // Earlier tweens on the target form a chain from its first iTween; the new one replaces them.
-        for (iTween old = target.GetComponent<iTween>(); old != null && old != tween; old = old.next)
+        // The new tween replaces the earlier ones on the target.
+        foreach (iTween old in target.components.OfType<iTween>())
         {
             old.enabled = false;
-            if (old.next == null)
-            {
-                old.next = tween;
-            }
         }
+        iTween tween = target.AddComponent<iTween>();
         Vector3 s = target.transform.localScale;
         tween.from = s;
         tween.to = by ? new Vector3(s.x * Get(a, "x", 1f), s.y * Get(a, "y", 1f), s.z * Get(a, "z", 1f))
