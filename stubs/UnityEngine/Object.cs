@@ -48,7 +48,7 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         Object v = f.GetValue(c) as Object;
-                        if (!ReferenceEquals(v, null) && map.ContainsKey(v) && f.Name != "go") f.SetValue(c, map[v]);
+                        if (!ReferenceEquals(v, null) && map.ContainsKey(v)) f.SetValue(c, map[v]);
                     }
                 }
             }
