@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Facebook.Unity.Example;
 using MoreMountains.CorgiEngine;
 using UnityEngine;
