@@ -13,12 +13,19 @@ public static class Program
 {
     const string Help = "commands: wait SECONDS [FRAME], tap, press NAME, key NAME, gui LABEL, load SCENE, remote KEY VALUE, pause, resume, show, quit";
 
-    public static void Main()
+    /// <summary>Arguments KEY=VALUE are the remote settings of the last fetch, in force from the start.</summary>
+    public static void Main(string[] settings)
     {
+        foreach (string setting in settings)
+        {
+            string[] pair = setting.Split('=', 2);
+            if (pair.Length == 2) RemoteSettings.Set(pair[0], pair[1]);
+        }
         Host.UsePrefsFile("game.prefs");
         Scenes.Register();
         SceneManager.LoadScene("Splash");
-        Host.Frame();
+        // The first frame runs at time 0.
+        Host.Frame(0);
         Console.WriteLine(Help);
         string line;
         while (!Host.quitting && (line = Console.ReadLine()) != null)
@@ -48,6 +55,7 @@ public static class Program
                 Host.Wait(Number(args[0]), args.Length > 1 ? Number(args[1]) : 1f / 60);
                 break;
             case "tap":
+                Input.mousePosition = Scenes.PlayAreaMiddle;
                 Host.Tap();
                 break;
             case "press":
@@ -89,7 +97,7 @@ public static class Program
 
     static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
-    /// <summary>Prints the active scene with its active objects, texts, sprites, enabled buttons and playing sounds.</summary>
+    /// <summary>Prints the active scene with its active objects, texts, sprites, enabled buttons, playing sounds and scales.</summary>
     static void Show()
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale);
@@ -104,6 +112,7 @@ public static class Program
             if (image && image.enabled && image.sprite) parts.Add("sprite " + image.sprite.name);
             if (button && button.enabled) parts.Add("button");
             if (sound && sound.isPlaying) parts.Add("playing " + sound.clip.name);
+            if (!g.transform.localScale.Equals(Vector3.one)) parts.Add("scale " + g.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture));
             Console.WriteLine("  " + g.name + (parts.Count > 0 ? ": " + string.Join(", ", parts) : ""));
         }
     }

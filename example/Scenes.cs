@@ -14,6 +14,10 @@ public static class Scenes
     /// <summary>Distance between two clocks of a level, which stand in a column.</summary>
     public const float ClockSpacing = 200;
 
+    /// <summary>The middle and the size of the play area inside the side walls; a tap presses there.</summary>
+    public static readonly Vector3 PlayAreaMiddle = new Vector3(0, 200);
+    static readonly Vector2 PlayAreaSize = new Vector2(700, 1200);
+
     public static void Register()
     {
         Host.Register("Splash", Splash);
@@ -50,6 +54,15 @@ public static class Scenes
         return image;
     }
 
+    /// <summary>A hidden panel over the play area, which catches taps on it.</summary>
+    static GameObject Panel(string name)
+    {
+        Image image = Img(name, null, false);
+        image.transform.position = PlayAreaMiddle;
+        image.size = PlayAreaSize;
+        return image.gameObject;
+    }
+
     static Text Label(string name, GameObject parent) { return Obj(name, parent).AddComponent<Text>(); }
 
     static GameObject Btn(string name, GameObject parent, UnityAction onClick, bool active = true)
@@ -70,6 +83,7 @@ public static class Scenes
     static void Splash()
     {
         Obj("Splash").AddComponent<SplashStory>();
+        Obj("PlayGames").AddComponent<PlayGameScript>();
         GameObject dmadObj = Obj("DMAD");
         DMAD dmad = dmadObj.AddComponent<DMAD>();
         dmad.isLog = true;
@@ -195,12 +209,12 @@ public static class Scenes
 
         game.successPanel = Img("SuccessPanel", null, false).gameObject;
         game.challengeSuccessPanel = Img("ChallengeSuccessPanel", null, false).gameObject;
-        game.failedPanel = Img("FailedPanel", null, false).gameObject;
+        game.failedPanel = Panel("FailedPanel");
         Btn("Replay", game.failedPanel, game.replay);
         Btn("Revive", game.failedPanel, game.revive);
         Btn("Home", game.failedPanel, game.home);
         // Pause opens the paused panel; its Resume un-pauses and closes it.
-        game.pausedPanel = Img("PausedPanel", null, false).gameObject;
+        game.pausedPanel = Panel("PausedPanel");
         game.pauseBtn = Btn("Pause", null, () =>
         {
             game.Pause();

@@ -1,10 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Sign-in and leaderboard calls over Social.
+/// Signs the player in when the game starts; sign-in and leaderboard calls over Social.
 /// </summary>
-public static class PlayGameScript
+public class PlayGameScript : MonoBehaviour
 {
+    void Start()
+    {
+        SignIn();
+    }
+
     public static void SignIn()
     {
         Social.localUser.Authenticate(success => Debug.Log("Sign in: " + success));

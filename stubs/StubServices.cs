@@ -1,4 +1,4 @@
-// Stand-in glue: resets the static state of every SDK stand-in, so a test starts from nothing.
+// The tests' reset of the SDK stand-ins: clears the static state of each, so a test starts from nothing.
 using System;
 using System.Reflection;
 

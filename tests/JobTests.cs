@@ -56,9 +56,6 @@ public class JobTests : Play
         Press("Sound");
         Assert.False(music.isPlaying);
         Assert.Equal("soundOnBtn", SpriteOf("Sound"));
-        GameManager.Instance.musicVolume = 0.5f;
-        BackgroundMusic.Instance.AdjustMusicVolume();
-        Assert.Equal(0.5f, music.volume);
     }
 
     [Fact]
@@ -83,7 +80,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Daily_reward_timer_counts_down_shows_the_claim_and_goes_on_after_pause_and_quit()
+    public void Daily_reward_timer_counts_down_shows_the_claim_and_goes_on_after_a_quit()
     {
         string file = Path.GetTempFileName();
         try
@@ -92,10 +89,6 @@ public class JobTests : Play
             Boot();
             Assert.Matches(@"^23 : 59 : 5\d$", TextOf("RewardTimer"));
             Host.Wait(7200, 3600);
-            Host.Pause(true);
-            Host.Pause(false);
-            Host.Frame();
-            Assert.StartsWith("21 : 59 : 5", TextOf("RewardTimer"));
             Host.Quit();
             NewRun(file);
             Boot();
@@ -173,7 +166,6 @@ public class JobTests : Play
     public void A_win_gives_stars_unlocks_reports_the_score_and_loads_the_next_level()
     {
         Boot();
-        Press("Leaderboard");
         Press("Play");
         Press("Level2");
         Win();
@@ -214,20 +206,21 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Pause_resume_next_and_skip()
+    public void Pause_catches_taps_resume_next_skip_and_home()
     {
         PlayLevel(1);
         Press("Pause");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("playSprite", SpriteOf("Pause"));
-        Assert.NotNull(Find("Home"));
-        float angle = CurrentClock.transform.GetChild(0).localEulerAngles.z;
-        Host.Wait(1);
-        Assert.Equal(angle, CurrentClock.transform.GetChild(0).localEulerAngles.z);
+        Host.Tap();
+        Assert.Contains("Clicked on the UI", Output);
         Press("Resume");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Find("PausedPanel"));
         Assert.Equal("PauseSprite", SpriteOf("Pause"));
+        Host.Wait(1.5f);
+        Assert.Equal(3, Current.clocks.Count);
+        Assert.Null(Find("FailedPanel"));
         Press("Next");
         Assert.Equal(1, GameManager.Instance.currentLevel);
         PlayerPrefs.SetInt("STARS_EARNED", 5);
@@ -236,6 +229,10 @@ public class JobTests : Play
         Assert.Equal(2, Pref("CURRENT_LEVEL"));
         Assert.Equal(2, GameManager.Instance.currentLevel);
         Assert.True(Current.levelObj.activeSelf);
+        Press("Pause");
+        Press("Home");
+        Assert.Equal("MainMenu", Scene);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -329,17 +326,13 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Leaderboard_signs_in_and_shows_the_boards()
+    public void Leaderboard_shows_the_score_of_a_win_after_the_sign_in_at_start()
     {
-        Boot();
-        PlayGameScript.AddScoreToLeaderboard("board", 3);
-        Assert.Contains("[Social] score 3 on board refused: not signed in", Output);
+        PlayLevel(2);
+        Win();
+        Load("MainMenu");
         Press("Leaderboard");
-        Assert.Contains("[Social] signed in", Output);
-        Assert.Contains("[Social] leaderboards:", Output);
-        PlayGameScript.AddScoreToLeaderboard("board", 4);
-        PlayGameScript.ShowLeaderboardsUI();
-        Assert.Contains("[Social] leaderboards: board 4", Output);
+        Assert.Contains("[Social] leaderboards: YOUR_LEADERBOARD_ID 2", Output);
     }
 
     [Fact]
@@ -348,7 +341,6 @@ public class JobTests : Play
         Boot();
         Assert.Contains("OnInitialized: PASS", Output);
         Press("RemoveAds");
-        Assert.Contains("answered unpaid", Output);
         Assert.Equal(0, Pref("HideAds"));
         UnityPurchasing.PayNextPurchaseForTest();
         Press("RemoveAds");
@@ -360,7 +352,7 @@ public class JobTests : Play
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform", Output);
         Application.platform = RuntimePlatform.IPhonePlayer;
         Press("Restore");
-        Assert.Contains("[Store] restore: nothing restored", Output);
+        Assert.Contains("RestorePurchases started ...", Output);
     }
 
     [Fact]

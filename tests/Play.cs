@@ -35,6 +35,7 @@ public abstract class Play : IDisposable
         typeof(GameManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(IAPManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Scenes.Register();
+        Input.mousePosition = Scenes.PlayAreaMiddle;
     }
 
     protected string Output { get { return output.ToString(); } }

@@ -18,6 +18,8 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
+        /// <summary>Width and height of the object's rectangle round its position (Unity keeps them in its RectTransform); a graphic with no size is never hit.</summary>
+        public Vector2 size;
     }
 
     public class Image : Graphic
@@ -64,8 +66,19 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
 
-        /// <summary>No UI raycasters run here, so nothing is found under the pointer.</summary>
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { }
+        /// <summary>Finds the active, enabled UI graphics whose rectangle holds the pointer.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            foreach (GameObject g in Host.Objects)
+            {
+                UI.Graphic graphic = g.GetComponent<UI.Graphic>();
+                Vector3 p = g.transform.position;
+                if (graphic && graphic.enabled && System.Math.Abs(eventData.position.x - p.x) * 2 < graphic.size.x && System.Math.Abs(eventData.position.y - p.y) * 2 < graphic.size.y)
+                {
+                    raycastResults.Add(new RaycastResult { gameObject = g });
+                }
+            }
+        }
     }
 
     public class PointerEventData
