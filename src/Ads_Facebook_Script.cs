@@ -71,9 +71,11 @@ public class Ads_Facebook_Script : MonoBehaviour {
         // Triggered when the ad is loaded.
         adView.AdViewDidLoad = delegate
         {
-            // After loading, the banner is shown again at y = 100 whatever position the switch
-            // chose, so TOP and BOTTOM placement is replaced once the ad arrives.
-            adView.Show(100);
+            // After loading, the banner is shown at the position the switch chose.
+            if (currentAdViewPosition == AdPosition.CUSTOM)
+                adView.Show(100);
+            else
+                adView.Show(currentAdViewPosition);
             DMAD.Instance.isBannerLoaded = true;
         };
         // Triggered when an ad failed to load.
@@ -133,8 +135,11 @@ public class Ads_Facebook_Script : MonoBehaviour {
     /// </summary>
     private void LoadInterstitial()
     {
-        // Any earlier interstitial object is replaced without being disposed; only the close
-        // handler disposes one.
+        // Any earlier interstitial object is disposed before it is replaced.
+        if (interstitialAd != null)
+        {
+            interstitialAd.Dispose();
+        }
         interstitialAd = new InterstitialAd(DMAD.Instance.FB_InterstitialID);
         interstitialAd.Register(this.gameObject);
 
@@ -190,13 +195,15 @@ public class Ads_Facebook_Script : MonoBehaviour {
     private void LoadRewardBasedVideo()
     {
 
-        // Only this instance is registered, loaded and shown; the `video` object built below with
-        // rewardData is not used after this method.
-        rewardedVideoAd = new RewardedVideoAd(DMAD.Instance.FB_RewardedID);
+        // Any earlier rewarded object is disposed before it is replaced by one with rewardData.
+        if (rewardedVideoAd != null)
+        {
+            rewardedVideoAd.Dispose();
+        }
         RewardData rewardData = new RewardData();
         rewardData.UserId = "USER_ID";
         rewardData.Currency = "REWARD_ID";
-        RewardedVideoAd video = new RewardedVideoAd(DMAD.Instance.FB_RewardedID, rewardData);
+        rewardedVideoAd = new RewardedVideoAd(DMAD.Instance.FB_RewardedID, rewardData);
 
         rewardedVideoAd.Register(this.gameObject);
 

@@ -180,9 +180,8 @@ public class Ads_IronSource_Script : MonoBehaviour {
 
     void RewardedVideoAdStartedEvent()
     {
-        // The reward is granted when playback starts, and RewardedVideoAdRewardedEvent grants it
-        // again, so one completed view calls giveRewardToUser twice.
-        DMAD.Instance.giveRewardToUser();
+        // The reward waits for RewardedVideoAdRewardedEvent, so a video closed before its end
+        // grants nothing.
 
     }
 

@@ -108,7 +108,7 @@ public class DMAD : MonoBehaviour {
 	void Awake ()
 	{
 		// The first instance initialises Facebook once and survives scene loads; any later copy
-		// destroys its own object.
+		// destroys its own object and loads no banner.
 		if (instance == null)
 		{
 			instance = this;
@@ -120,6 +120,7 @@ public class DMAD : MonoBehaviour {
 		{
 			Debug.Log ("DMAD: != instance");
 			Destroy (gameObject);
+			return;
 		}
 		else{
 			

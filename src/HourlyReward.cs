@@ -31,6 +31,7 @@ public class HourlyReward : MonoBehaviour
         if (FindObjectsOfType(GetType()).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
 
         if (PlayerPrefs.GetInt("NOTFIRSTTIME") != 1)

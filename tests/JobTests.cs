@@ -190,8 +190,11 @@ public class JobTests : Play
         PlayLevel(1);
         Miss();
         Assert.NotNull(Find("FailedPanel"));
+        IronSource.Agent.closeNextVideoEarly = true;
         Press("Revive");
         Assert.Contains("[IronSource] rewarded video shown", Output);
+        Assert.NotNull(Find("FailedPanel"));
+        Press("Revive");
         Assert.Null(Find("FailedPanel"));
         Assert.All(Current.clocks, c => Assert.Equal(0.5f, c.transform.Find("Circle").GetComponent<Animator>().GetFloat("SpeedMultiplier")));
         Win();
@@ -239,7 +242,7 @@ public class JobTests : Play
     public void Banner_is_Facebook_first_AdMob_after_ten_seconds_and_can_be_hidden_and_shown()
     {
         Boot();
-        Assert.Equal(1, Count("[AudienceNetwork] banner shown"));
+        Assert.Equal(1, Count("[AudienceNetwork] banner shown at TOP"));
         Assert.True(DMAD.Instance.isBannerLoaded);
         Host.Wait(10);
         Assert.DoesNotContain("[AdMob] banner loaded", Output);

@@ -1,4 +1,4 @@
-// Stand-in for the ironSource SDK: rewarded video available once initialized, interstitial ready once loaded; shows run the SDK's events.
+// Stand-in for the ironSource SDK: rewarded video available once initialized, interstitial ready once loaded; shows run the SDK's events (a video closed early has no reward event).
 using System;
 using System.Collections.Generic;
 
@@ -39,6 +39,9 @@ public class IronSource
     static IronSource agent;
     readonly HashSet<string> units = new HashSet<string>();
     bool interstitialReady;
+
+    /// <summary>Set by a test: the player closes the next rewarded video before its end.</summary>
+    public bool closeNextVideoEarly;
 
     public static IronSource Agent { get { return agent ?? (agent = new IronSource()); } }
 
@@ -84,8 +87,12 @@ public class IronSource
         Console.WriteLine("[IronSource] rewarded video shown at " + placementName);
         IronSourceEvents.onRewardedVideoAdOpenedEvent?.Invoke();
         IronSourceEvents.onRewardedVideoAdStartedEvent?.Invoke();
-        IronSourceEvents.onRewardedVideoAdEndedEvent?.Invoke();
-        IronSourceEvents.onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placementName));
+        if (!closeNextVideoEarly)
+        {
+            IronSourceEvents.onRewardedVideoAdEndedEvent?.Invoke();
+            IronSourceEvents.onRewardedVideoAdRewardedEvent?.Invoke(new IronSourcePlacement(placementName));
+        }
+        closeNextVideoEarly = false;
         IronSourceEvents.onRewardedVideoAdClosedEvent?.Invoke();
         IronSourceEvents.onRewardedVideoAvailabilityChangedEvent?.Invoke(true);
     }
