@@ -157,7 +157,7 @@ public class DMAD : MonoBehaviour {
 		{
 			// Facebook gets the first try, and each network hides the other's banner before
 			// loading so only one shows.
-			if ((bool)(RemoteSettings.GetBool("facebook", true)) && !(isBannerLoaded)) {
+			if (RemoteSettings.GetBool("facebook", true) && !isBannerLoaded) {
 				LogEvent("ironsource_banner");
 				transform.Find("admob").GetComponent<Ads_Admob_Script>().HideBanner();
 				transform.Find("facebook").GetComponent<Ads_Facebook_Script>().LoadBanner();
@@ -168,7 +168,7 @@ public class DMAD : MonoBehaviour {
 
 			// If isBannerLoaded is still false after the 10 second wait, AdMob replaces the
 			// Facebook attempt.
-			if ((bool)(RemoteSettings.GetBool("Admob", true)) && !(isBannerLoaded)) {
+			if (RemoteSettings.GetBool("Admob", true) && !isBannerLoaded) {
 				LogEvent("admob_banner");
 				transform.Find("facebook").GetComponent<Ads_Facebook_Script>().HideBanner();
 				transform.Find("admob").GetComponent<Ads_Admob_Script>().LoadBanner();
@@ -210,7 +210,7 @@ public class DMAD : MonoBehaviour {
 	/// </summary>
 	public void ShowRewardBasedVideo()
 	{
-		if((bool)(RemoteSettings.GetBool("IronSource", true)) && transform.Find("ironsource").GetComponent<Ads_IronSource_Script>().ShowRewardBasedVideo()){
+		if(RemoteSettings.GetBool("IronSource", true) && transform.Find("ironsource").GetComponent<Ads_IronSource_Script>().ShowRewardBasedVideo()){
 			LogEvent("ironsource_rew");
 		}
 		else
@@ -220,22 +220,22 @@ public class DMAD : MonoBehaviour {
 			}
 			else
 			{
-				if ((bool)(RemoteSettings.GetBool("Applovin", true)) && transform.Find("applovin").GetComponent<Ads_Applovin_Script>().ShowRewardBasedVideo()) {
+				if (RemoteSettings.GetBool("Applovin", true) && transform.Find("applovin").GetComponent<Ads_Applovin_Script>().ShowRewardBasedVideo()) {
 					LogEvent("applovin_rew");
 				}
 				else
 				{
-					if ((bool)(RemoteSettings.GetBool("Chartboost", true)) && transform.Find("CB").GetComponent<Ads_Chartboost_Script>().ShowRewardBasedVideo()) {
+					if (RemoteSettings.GetBool("Chartboost", true) && transform.Find("CB").GetComponent<Ads_Chartboost_Script>().ShowRewardBasedVideo()) {
 						LogEvent("chartboost_rew");
 					}
 					else
 					{
-						if ((bool)(RemoteSettings.GetBool("FaceBook", true)) && transform.Find("facebook").GetComponent<Ads_Facebook_Script>().ShowRewardBasedVideo()) {
+						if (RemoteSettings.GetBool("FaceBook", true) && transform.Find("facebook").GetComponent<Ads_Facebook_Script>().ShowRewardBasedVideo()) {
 							LogEvent("facebook_rew");
 						}
 						else
 						{
-							if((bool)(RemoteSettings.GetBool("Admob", true)) && transform.Find("admob").GetComponent<Ads_Admob_Script>().ShowRewardBasedVideo()){
+							if(RemoteSettings.GetBool("Admob", true) && transform.Find("admob").GetComponent<Ads_Admob_Script>().ShowRewardBasedVideo()){
 								LogEvent("admob_rew");
 							}
 						}
@@ -257,27 +257,27 @@ public class DMAD : MonoBehaviour {
 		// The overlay shows for half a second before any network is asked.
 		yield return new WaitForSeconds(0.5f);
 		if (adType == 1) {
-			if ((bool)(RemoteSettings.GetBool("IronSource", true)) && transform.Find("ironsource").GetComponent<Ads_IronSource_Script>().ShowInterstitial()) {
+			if (RemoteSettings.GetBool("IronSource", true) && transform.Find("ironsource").GetComponent<Ads_IronSource_Script>().ShowInterstitial()) {
 				LogEvent("ironsource_inter");
 				GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 			} else {
-				if ((bool)(RemoteSettings.GetBool("UnityAds", true)) && transform.Find("unity").GetComponent<Ads_Unity_Script>().ShowInterstitial()) {
+				if (RemoteSettings.GetBool("UnityAds", true) && transform.Find("unity").GetComponent<Ads_Unity_Script>().ShowInterstitial()) {
 					LogEvent("unity_inter");
 					GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 				} else {
-					if ((bool)(RemoteSettings.GetBool("Applovin", true)) && transform.Find("applovin").GetComponent<Ads_Applovin_Script>().ShowInterstitial()) {
+					if (RemoteSettings.GetBool("Applovin", true) && transform.Find("applovin").GetComponent<Ads_Applovin_Script>().ShowInterstitial()) {
 						LogEvent("applovin_inter");
 						GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 					} else {
-						if ((bool)(RemoteSettings.GetBool("Chartboost", true)) && transform.Find("CB").GetComponent<Ads_Chartboost_Script>().ShowInterstitial()) {
+						if (RemoteSettings.GetBool("Chartboost", true) && transform.Find("CB").GetComponent<Ads_Chartboost_Script>().ShowInterstitial()) {
 							LogEvent("chartboost_inter");
 							GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 						} else {
-							if ((bool)(RemoteSettings.GetBool("FaceBook", true)) && transform.Find("facebook").GetComponent<Ads_Facebook_Script>().ShowInterstitial()) {
+							if (RemoteSettings.GetBool("FaceBook", true) && transform.Find("facebook").GetComponent<Ads_Facebook_Script>().ShowInterstitial()) {
 								LogEvent("facebook_inter");
 								GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 							} else {
-								if ((bool)(RemoteSettings.GetBool("Admob", true)) && transform.Find("admob").GetComponent<Ads_Admob_Script>().ShowInterstitial()) {
+								if (RemoteSettings.GetBool("Admob", true) && transform.Find("admob").GetComponent<Ads_Admob_Script>().ShowInterstitial()) {
 									LogEvent("admob_inter");
 									GameObject.FindGameObjectWithTag("Loading").transform.GetChild(0).gameObject.SetActive(false);
 								} else {
@@ -324,19 +324,18 @@ public class DMAD : MonoBehaviour {
 	public string ShowMoreFun(){
 		string moreFunURL = string.Empty;
 		// Account values other than these two return an empty string.
-		if (gameAccount == global::GameAccount.HAPPYBG)
+		if (gameAccount == GameAccount.HAPPYBG)
 			moreFunURL = "market://search?q=Sample+Publisher+One&c=apps";
-		else if (gameAccount == global::GameAccount.AUTOBOT)
+		else if (gameAccount == GameAccount.AUTOBOT)
 			moreFunURL = "market://search?q=Sample+Publisher+Two&c=apps";
 		LogEvent("MoreFunBtnPressed");
 		return moreFunURL;
 	}
 
 	public string ShowRateUs(){
-		string moreFunURL = string.Empty;
-		moreFunURL = "market://details?id=" + bundleIdentifier;
+		string rateUsURL = "market://details?id=" + bundleIdentifier;
 		LogEvent("RateUsBtnPressed");
-		return moreFunURL;
+		return rateUsURL;
 	}
 		
 	private void OnInitComplete()
