@@ -395,6 +395,6 @@ public class GameController : MonoBehaviour
     public void AddScoreToLeaderboard()
     {
         int currentHighestScore = PlayerPrefs.GetInt("CURRENT_LEVEL");
-        PlayGameScript.AddScoreToLeaderboard("YOUR_LEADERBOARD_ID", currentHighestScore);
+        PlayGameScript.AddScoreToLeaderboard(GPGSIds.leaderboard_time_shoot_scoreboard, currentHighestScore);
     }
 }
