@@ -69,7 +69,7 @@ public class GameController : MonoBehaviour
             level[currentLevel].clocks.Add(level[currentLevel].levelObj.transform.GetChild(i).gameObject);
 
         }
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE")) {
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE")) {
             soundBtnImg.sprite = soundOffBtn;
         } else {
             soundBtnImg.sprite = soundOnBtn;
@@ -326,13 +326,13 @@ public class GameController : MonoBehaviour
 
     public void soundOnOff()
     {
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE")) {
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE")) {
             MoreMountains.CorgiEngine.SoundManagerOld.Instance.stopMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", false);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", false);
             soundBtnImg.sprite = soundOnBtn;
         } else {
             MoreMountains.CorgiEngine.SoundManagerOld.Instance.playMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
             soundBtnImg.sprite = soundOffBtn;
         }
         soundBtnImg.SetNativeSize();

@@ -52,7 +52,7 @@ public class LevelSelectionScript : MonoBehaviour {
             levels.transform.GetChild(level).transform.Find("State").gameObject.GetComponent<Image>().sprite = StarUnfilled;
         }
         // The button shows the action a press will take, so active sound shows the "off" sprite.
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
         {
             soundBtnImg.sprite = soundOffBtn;
         }
@@ -87,17 +87,17 @@ public class LevelSelectionScript : MonoBehaviour {
     /// </summary>
     public void soundOnOff()
     {
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
         {
             SoundManagerOld.Instance.stopMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE",false);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE",false);
             soundBtnImg.sprite = soundOnBtn;
             
         }
         else
         {
             SoundManagerOld.Instance.playMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
             soundBtnImg.sprite = soundOffBtn;
 
         }

@@ -8,16 +8,16 @@ public class LockInApps : MonoBehaviour {
         
         // First run only: the flag is set here and never cleared, so these defaults are written
         // once per device store.
-        if (PlayerPreFX.GetBool("INAPPSLOCKED") == false)
+        if (PlayerPrefsX.GetBool("INAPPSLOCKED") == false)
         {
-            PlayerPreFX.SetBool("INAPPSLOCKED", true);
+            PlayerPrefsX.SetBool("INAPPSLOCKED", true);
 
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
 
             PlayerPrefs.SetInt("STARS_EARNED", 0);
             // Level 1 is set as reached, so the first two level buttons start unlocked.
             PlayerPrefs.SetInt("CURRENT_LEVEL", 1);
-            PlayerPreFX.SetBool("REMOVEADS_PURCHASED", false);
+            PlayerPrefsX.SetBool("REMOVEADS_PURCHASED", false);
         }
     }
 	

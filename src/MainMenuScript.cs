@@ -38,7 +38,7 @@ public class MainMenuScript : MonoBehaviour {
 
     }
     void Start () {
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
         {
             SoundManagerOld.Instance.playMusic();
             soundBtnImg.sprite = soundOffBtn;
@@ -113,17 +113,17 @@ public class MainMenuScript : MonoBehaviour {
     /// </summary>
     public void soundOnOff()
     {
-        if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
+        if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
         {
             SoundManagerOld.Instance.stopMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", false);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", false);
             soundBtnImg.sprite = soundOnBtn;
 
         }
         else
         {
             SoundManagerOld.Instance.playMusic();
-            PlayerPreFX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
+            PlayerPrefsX.SetBool("IS_SOUND_EFFECTS_ACTIVE", true);
             soundBtnImg.sprite = soundOffBtn;
 
         }

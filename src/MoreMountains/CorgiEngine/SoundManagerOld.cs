@@ -17,7 +17,7 @@ namespace MoreMountains.CorgiEngine
 		public virtual void PlayBackgroundMusic(AudioSource musicAudioSource)
 		{
 			_backgroundMusic = musicAudioSource;
-			if (PlayerPreFX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
+			if (PlayerPrefsX.GetBool("IS_SOUND_EFFECTS_ACTIVE"))
 			{
 				_backgroundMusic.Play();
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Booleans kept in PlayerPrefs as the ints 1 and 0 under the same key.
 /// </summary>
-public static class PlayerPreFX
+public static class PlayerPrefsX
 {
     public static bool GetBool(string key)
     {
